@@ -69,7 +69,7 @@ namespace Chessomatic
 			}
 			// The image is loaded from a relative "pieces" folder, so it depends on the current
 			// working directory. Each piece, and each clone of it, loads its own Bitmap.
-			image = new Bitmap("pieces\\" + filestring + ".png", false);
+			image = new Bitmap("pieces/" + filestring + ".png", false);
 		}
 
 
