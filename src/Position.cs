@@ -26,9 +26,35 @@ namespace Chessomatic
 			}
 		}
 		
-		public Position(string fenstring)
+		public Position(string fenstring) : this()
 		{
-			
+			// The reverse of getUCIFEN: the piece placement, then the side to move. The castling
+			// and en passant fields are passed over.
+			string[] fields = fenstring.Split(' ');
+			int rank = 0, file = 0;
+			foreach (char c in fields[0])
+			{
+				if (c == '/')
+				{
+					rank++;
+					file = 0;
+				}
+				else if (char.IsDigit(c))
+				{
+					file += c - '0';
+				}
+				else
+				{
+					// The letters are getFENname's, in the order of the type constants.
+					layout[file][rank] = new ChessPiece("pbnrqk".IndexOf(char.ToLower(c)),
+						char.IsUpper(c) ? WHITE : BLACK);
+					file++;
+				}
+			}
+			if (fields[1] == "b")
+				activePlayer = BLACK;
+			else
+				activePlayer = WHITE;
 		}
 
 		public void setPieceAt(int file, int rank, ChessPiece piece)
