@@ -161,14 +161,15 @@ namespace Chessomatic
 				case ChessPiece.PAWN:
 					if (color == Position.WHITE)
 					{
-						// White pawns move toward rank 0. The two-step is tried only inside this
-						// branch, so the square it passes must be accepted first.
-						if (isLegalSquare(rank -1, file, color))
+						// White pawns move toward rank 0. A straight step needs an empty square; the
+						// two-step is tried only inside this branch, so the square it passes must be
+						// empty first.
+						if (isLegalSquare(rank -1, file, color) && layout[file][rank - 1] == null)
 						{
 							moves.Add(new Move(rank, file, rank - 1, file, null, false, false));
 							if (rank == 6)
 							{
-								if (isLegalSquare(rank - 2, file, color))
+								if (isLegalSquare(rank - 2, file, color) && layout[file][rank - 2] == null)
 									moves.Add(new Move(rank, file, rank - 2, file, null, false, false));
 							}
 						}
@@ -193,12 +194,12 @@ namespace Chessomatic
 					}
 					else
 					{
-						if (isLegalSquare(rank +1, file, color))
+						if (isLegalSquare(rank +1, file, color) && layout[file][rank + 1] == null)
 						{
 							moves.Add(new Move(rank, file, rank + 1, file, null, false, false));
 							if (rank == 1)
 							{
-								if (isLegalSquare(rank + 2, file, color))
+								if (isLegalSquare(rank + 2, file, color) && layout[file][rank + 2] == null)
 									moves.Add(new Move(rank, file, rank + 2, file, null, false, false));
 							}
 							
