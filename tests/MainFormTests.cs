@@ -6,7 +6,7 @@ namespace Chessomatic.Tests
 {
 	public class MainFormTests
 	{
-		const string Start = "rnbqkbnr/pppppppp/8/8/8/8/PPPPPPPP/RNBQKBNR w - -";
+		const string Start = "rnbqkbnr/pppppppp/8/8/8/8/PPPPPPPP/RNBQKBNR";
 
 		[Fact]
 		public void MainWindowHoldsTheBoardInItsStartingPositionTheHistoryAndBothStrips()
@@ -30,11 +30,11 @@ namespace Chessomatic.Tests
 			Assert.True(editPosition.Checked);
 			ui.Drag("e7", "e3");
 			ui.Drag("a1", "h8");
-			Assert.Equal("rnbqkbnR/pppp1ppp/8/8/8/4p3/PPPPPPPP/1NBQKBNR w - -", ui.Fen());
+			Assert.Equal("rnbqkbnR/pppp1ppp/8/8/8/4p3/PPPPPPPP/1NBQKBNR", ui.Fen());
 
 			editPosition.PerformClick();
 			ui.Drag("b1", "b4");
-			Assert.Equal("rnbqkbnR/pppp1ppp/8/8/8/4p3/PPPPPPPP/1NBQKBNR w - -", ui.Fen());
+			Assert.Equal("rnbqkbnR/pppp1ppp/8/8/8/4p3/PPPPPPPP/1NBQKBNR", ui.Fen());
 			Assert.Equal("", ui.Plies());
 		}
 	}

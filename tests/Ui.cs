@@ -59,9 +59,10 @@ namespace Chessomatic.Tests
 					Raise(c, "OnClick", EventArgs.Empty);
 		}
 
+		/// <summary>The board's piece placement, as getUCIFEN writes it.</summary>
 		public string Fen()
 		{
-			return ((Position) Get(Board, "position")).getUCIFEN();
+			return ((Position) Get(Board, "position")).getUCIFEN().Split(' ')[0];
 		}
 
 		public string Plies()
