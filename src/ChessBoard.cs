@@ -260,10 +260,14 @@ namespace Chessomatic
 		/// </summary>
 		private void redrawChessBoardBmp()
 		{
-			// A new bitmap is made on every call and set as BackgroundImage. The piece being
-			// dragged is left out of it, because Paint draws that piece under the cursor.
+			// A new bitmap is made on every call and set as BackgroundImage, and the one before it
+			// is disposed. The piece being dragged is left out of it, because Paint draws that
+			// piece under the cursor.
+			Bitmap oldBmp = chessBoardBmp;
 			chessBoardBmp = new Bitmap(Width, Height);
 			this.BackgroundImage = chessBoardBmp;
+			if (oldBmp != null)
+				oldBmp.Dispose();
 			Graphics g = Graphics.FromImage(chessBoardBmp);
 			g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.Bicubic;
 
@@ -290,7 +294,7 @@ namespace Chessomatic
 						brush = brush2;
 					}
 					g.FillRectangle(brush, squareWidth*x + horizMargin, squareHeight*y + vertMargin, squareWidth, squareHeight);
-					g.DrawRectangle(new Pen(Color.Black), squareWidth*x + horizMargin, squareHeight*y + vertMargin, squareWidth, squareHeight);
+					g.DrawRectangle(Pens.Black, squareWidth*x + horizMargin, squareHeight*y + vertMargin, squareWidth, squareHeight);
 
 					if (position.getPieceAt(x, y) != null)
 					{
@@ -340,6 +344,11 @@ namespace Chessomatic
 				g.DrawString(text, f, labelBrush, horizMargin + i*squareWidth + squareWidth/2 - 6, 0);
 				g.DrawString(text, f, labelBrush, horizMargin + i*squareWidth + squareWidth/2 - 6, Height - vertMargin);
 			}
+			brush1.Dispose();
+			brush2.Dispose();
+			f.Dispose();
+			labelBrush.Dispose();
+			g.Dispose();
 
 
 

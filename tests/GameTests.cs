@@ -1,3 +1,5 @@
+using System;
+using System.Drawing;
 using Xunit;
 
 namespace Chessomatic.Tests
@@ -8,7 +10,10 @@ namespace Chessomatic.Tests
 		public void ACaptureGoesIntoTheStripAndTheHistory()
 		{
 			Ui ui = new Ui();
+			Image board = ui.Board.BackgroundImage;
 			ui.Drag("e2", "e4");
+			// The board's previous bitmap is disposed when it is drawn anew.
+			Assert.Throws<ArgumentException>(() => board.Width);
 			// Black is to move, so a white piece can't be picked up.
 			ui.Drag("d2", "d4");
 			ui.Drag("d7", "d5");
