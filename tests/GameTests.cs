@@ -63,7 +63,9 @@ namespace Chessomatic.Tests
 			ui.Drag("e4", "e5");
 			Assert.Equal("rnbqkbnr/pppp1ppp/8/4p3/4P3/8/PPPP1PPP/RNBQKBNR", ui.Fen());
 			Assert.Equal("e2-e4 e7-e5", ui.Plies());
-			Assert.Empty(((Position) Ui.Get(ui.Board, "position")).getLegalMovesFrom(4, 4));
+			Position position = (Position) Ui.Get(ui.Board, "position");
+			Assert.Empty(position.getLegalMovesFrom(4, 4));
+			Assert.Empty(position.getLegalMovesFrom(3, 4));
 		}
 	}
 }
