@@ -514,6 +514,8 @@ namespace Chessomatic
 			dragging = false;
 			activeRank = -1;
 			activeFile = -1;
+			hoverRank = -1;
+			hoverFile = -1;
 			redrawChessBoardBmp();
 			Invalidate();
 		}
