@@ -94,7 +94,7 @@ namespace Chessomatic
 			Graphics g = e.Graphics;
 			g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.Bicubic;
 
-			Pen blackPen = new Pen(Color.Black, 1);
+			Pen blackPen = Pens.Black;
 			g.DrawRectangle(blackPen, 0, 0, Width - 1, Height - 1);
 
 			for (int i = 0; i < pieces.Count; i++)

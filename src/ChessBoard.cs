@@ -373,6 +373,7 @@ namespace Chessomatic
 			// lines still show.
 			g.DrawRectangle(pen, x*squareWidth + horizMargin + 2, y*squareHeight + vertMargin + 2, 
 				squareWidth - 4, squareHeight - 4);
+			pen.Dispose();
 				
 		}
 
@@ -400,6 +401,7 @@ namespace Chessomatic
 			//circle part
 			g.DrawEllipse(pen, squareWidth*tF + horizMargin + squareWidth/2 - 5, 
 				squareHeight*tR + vertMargin + squareHeight/2 - 5, 10, 10);
+			pen.Dispose();
 		}
 
 

@@ -221,16 +221,16 @@ namespace Chessomatic
 		private void movesPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			Graphics g = e.Graphics;
-			Font f = new Font("Courier New", 10);
-			SolidBrush b = new SolidBrush(Color.Black);
 			if (moveHistory == null)
 				return;
+			Font f = new Font("Courier New", 10);
+			Brush b = Brushes.Black;
 
 			for (int i = 0; i < moveHistory.Count; i++)
 			{
 				// The brush is never set back to black, so every later ply also paints gray.
 				if (i + 1 == currentPly)
-					b = new SolidBrush(Color.Gray);
+					b = Brushes.Gray;
 				// Even indexes are white plies and start a row. Index 2 draws "2." and its move at
 				// y 20, and index 3 shares that row in the black column at x 85.
 				if (i % 2 == 0)
@@ -241,6 +241,7 @@ namespace Chessomatic
 				else
 					g.DrawString(((Move)moveHistory[i]).ToString(), f, b, blackPlyTextX, (i / 2) * textYSpacing);							
 			}
+			f.Dispose();
 
 		}
 
