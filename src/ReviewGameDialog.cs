@@ -149,7 +149,7 @@ namespace Chessomatic
 		
 		private void button1_Click(object sender, System.EventArgs e)
 		{
-			// Only closes the dialog; no DialogResult is set here.
+			DialogResult = DialogResult.OK;
 			Close();
 		}
 	}
