@@ -94,8 +94,7 @@ namespace Chessomatic
 			Graphics g = e.Graphics;
 			g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.Bicubic;
 
-			Pen blackPen = Pens.Black;
-			g.DrawRectangle(blackPen, 0, 0, Width - 1, Height - 1);
+			g.DrawRectangle(Pens.Black, 0, 0, Width - 1, Height - 1);
 
 			for (int i = 0; i < pieces.Count; i++)
 			{

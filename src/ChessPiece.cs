@@ -142,8 +142,7 @@ namespace Chessomatic
 		{
 			// The clone is built with the constructor, so it loads a new image file rather than
 			// sharing this piece's Bitmap.
-			ChessPiece p = new ChessPiece(type, color);
-			return p;
+			return new ChessPiece(type, color);
 		}
 		#endregion
 	}

@@ -129,8 +129,7 @@ namespace Chessomatic
 		/// </summary>
 		public void doMove(Move m)
 		{
-			ChessPiece tempPiece = layout[m.getFromFile()][m.getFromRank()];
-			layout[m.getToFile()][m.getToRank()] = tempPiece;
+			layout[m.getToFile()][m.getToRank()] = layout[m.getFromFile()][m.getFromRank()];
 			layout[m.getFromFile()][m.getFromRank()] = null;
 			
 		}
@@ -141,8 +140,7 @@ namespace Chessomatic
 		/// </summary>
 		public void undoMove(Move m)
 		{
-			ChessPiece tempPiece = layout[m.getToFile()][m.getToRank()];
-			layout[m.getFromFile()][m.getFromRank()] = tempPiece;
+			layout[m.getFromFile()][m.getFromRank()] = layout[m.getToFile()][m.getToRank()];
 			layout[m.getToFile()][m.getToRank()] = m.getCapturedPiece();
 		}
 
