@@ -67,7 +67,7 @@ namespace Chessomatic
 			return layout[file][rank];
 		}
 		
-		public void setAtivePlayer(int ap)
+		public void setActivePlayer(int ap)
 		{
 			activePlayer = ap;
 		}
